@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace AlmeVo.Utils
+{
+    /// <summary>
+    /// Adapter between one model property and one control property. It re-raises the model's change
+    /// as "Data" on the control's thread, so WinForms reads the value there.
+    /// </summary>
+    public class ThreadSafeBinding : INotifyPropertyChanged
+    {
+        private readonly Control control;
+        //The source this binding takes the value from.
+        private readonly object dataSource;
+        //The property this binding reads its value from.
+        private readonly string dataMember;
+        //Since we have to reflect property changes, we save the field we are reading from.
+        private readonly PropertyInfo field;
+        private event PropertyChangedEventHandler notify;
+        public ThreadSafeBinding(Control ctrl, string propertyName, object dtaSource, string dtaMember)
+        {
+            control = ctrl;
+            dataSource = dtaSource;
+            dataMember = dtaMember;
+            // Through this subscription the source holds a reference to the binding for as long as
+            // the source lives.
+            if (dataSource is INotifyPropertyChanged src)
+            {
+                src.PropertyChanged += source_PropertyChanged;
+            }
+
+            field = dataSource.GetType().GetProperty(dataMember);
+            if (field == null) throw new ArgumentException("Property " + dataMember + " does not exist.");
+
+            // "Data" must match the public property name below, or the binding fails.
+            control.DataBindings.Add(propertyName, this, "Data");
+        }
+        private void source_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == dataMember)
+            {
+                if (control.InvokeRequired)
+                {
+                    // Invoke is synchronous: the raising thread waits until the control has
+                    // re-read the value.
+                    control.Invoke(new PropertyChangedEventHandler(Notify), new object[] { sender, e });
+                }
+                else Notify(sender, e);
+            }
+        }
+        private void Notify(object sender, PropertyChangedEventArgs e)
+        {
+            notify?.Invoke(this, new PropertyChangedEventArgs("Data"));
+        }
+        public object Data
+        {
+            get
+            {
+                if (field != null) return field.GetValue(dataSource, null);
+                else return null;
+            }
+        }
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add { notify += value; }
+            remove { notify -= value; }
+        }
+    }
+}
