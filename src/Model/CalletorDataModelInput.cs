@@ -1,8 +1,8 @@
+using System;
 using System.Drawing;
+using System.Linq.Expressions;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using AlmeVo.Log;
-using AlmeVo.ModBus;
 using AlmeVo.Properties;
 using AlmeVo.Utils;
 
@@ -723,5 +723,13 @@ namespace AlmeVo.Model
             }
         }
         #endregion Properties
+
+        /// <summary>
+        /// Fixes the base method's type argument to this class, so p => p.Property compiles.
+        /// </summary>
+        private void OnPropertyChanged(Expression<Func<CalletorDataModelInput, object>> expression)
+        {
+            base.OnPropertyChanged(expression);
+        }
     }
 }
