@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Text;
+using System.Threading;
 
 namespace AlmeVo.Devices
 {
@@ -39,6 +40,14 @@ namespace AlmeVo.Devices
 			this._serialPort.DataReceived += new SerialDataReceivedEventHandler(this.serialPort_DataReceived);
 			this._serialPort.ErrorReceived += new SerialErrorReceivedEventHandler(this.serialPort_ErrorReceived);
 			this._serialPort.Open();
+			// Mono's SerialPort raises no DataReceived on Linux, so there a thread looks at the port
+			// instead, until Stop closes it.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				Thread pollingThread = new Thread(new ParameterizedThreadStart(this.pollingThread_Run));
+				pollingThread.IsBackground = true;
+				pollingThread.Start(this._serialPort);
+			}
 		}
 
 		public override void Stop()
@@ -82,8 +91,7 @@ namespace AlmeVo.Devices
 		}
 
 		/// <summary>
-		/// Runs on a SerialPort worker thread. It drains what is available now and raises it as one
-		/// chunk. Chunks do not line up with frames, which is why CalletorDevice buffers them.
+		/// Runs on a SerialPort worker thread.
 		/// </summary>
 		private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
@@ -92,6 +100,38 @@ namespace AlmeVo.Devices
 			{
 				return;
 			}
+			this.ReadAvailableData();
+		}
+
+		/// <summary>
+		/// Looks at the port about every 50 ms while it is open.
+		/// </summary>
+		private void pollingThread_Run(object serialPort)
+		{
+			SerialPort port = (SerialPort)serialPort;
+			try
+			{
+				while (port.IsOpen)
+				{
+					if (port.BytesToRead > 0)
+					{
+						this.ReadAvailableData();
+					}
+					Thread.Sleep(50);
+				}
+			}
+			catch (InvalidOperationException)
+			{
+				// Stop closed the port between the two checks.
+			}
+		}
+
+		/// <summary>
+		/// Drains what is available now and raises it as one chunk. Chunks do not line up with
+		/// frames, which is why CalletorDevice buffers them.
+		/// </summary>
+		private void ReadAvailableData()
+		{
 			int j;
 			List<byte> data = new List<byte>();
 			try
