@@ -18,7 +18,7 @@ namespace AlmeVo.Forms
             Localization.LocalizeText(null, this);
 
             this.lbProduct.Text = Application.ProductName;
-            this.lbVersion.Text = Localization.Get("AboutForm.lbVersion", Application.ProductVersion);
+            this.lbVersion.Text = Localization.Get("AboutForm.lbVersion", typeof(AboutForm).Assembly.GetName().Version);
         }
 
         /// <summary>
