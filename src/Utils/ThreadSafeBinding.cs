@@ -53,6 +53,7 @@ namespace AlmeVo.Utils
         private void Notify(object sender, PropertyChangedEventArgs e)
         {
             notify?.Invoke(this, new PropertyChangedEventArgs("Data"));
+            DataChanged?.Invoke(this, EventArgs.Empty);
         }
         public object Data
         {
@@ -62,6 +63,10 @@ namespace AlmeVo.Utils
                 else return null;
             }
         }
+        /// <summary>
+        /// Raised with PropertyChanged("Data"): Mono's binding listens only for this event.
+        /// </summary>
+        public event EventHandler DataChanged;
         public event PropertyChangedEventHandler PropertyChanged
         {
             add { notify += value; }

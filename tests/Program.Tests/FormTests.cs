@@ -63,7 +63,18 @@ namespace AlmeVo.Tests
                             }
                         }
                         Assert.Empty(keys);
-                        Assert.Equal("41", form.Controls.Find("tbTKS", true).Single().Text);
+                        Control tks = form.Controls.Find("tbTKS", true).Single();
+                        Assert.Equal("41", tks.Text);
+
+                        // The same program and system with other readings: the bound boxes follow.
+                        byte[] next = ControllerTests.Frame(4, 15);
+                        next[5] = 99;
+                        next[12] = 30;
+                        int frames = received + 1;
+                        line.Write(next);
+                        Assert.True(PseudoTerminal.WaitFor(() => received == frames));
+                        Assert.Equal("99", tks.Text);
+                        Assert.Equal("30", form.Controls.Find("tbTMIN", true).Single().Text);
                     }
                     finally
                     {
