@@ -18,7 +18,8 @@ namespace AlmeVo
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(AppRootKey);
                 if (key != null)
                 {
-                    DefaultSerialPort = (string)key.GetValue(nameof(DefaultSerialPort));
+                    DefaultSerialPort = (string)key.GetValue(nameof(DefaultSerialPort), DefaultSerialPort);
+                    key.Close();
                 }
             }
             catch (Exception ex)
@@ -34,6 +35,7 @@ namespace AlmeVo
             {
                 RegistryKey key = Registry.CurrentUser.CreateSubKey(AppRootKey);
                 key.SetValue(nameof(DefaultSerialPort), DefaultSerialPort, RegistryValueKind.String);
+                key.Close();
             }
             catch (Exception ex)
             {

@@ -74,7 +74,7 @@ namespace AlmeVo.Devices
 					select p).ToArray<PropertyData>();
 				// The first matching rule wins, so the order of these checks decides the type.
 				// Anything unmatched stays Unknown. Ids starting with "ACPI" mark built-in ports.
-				if (queryObj["Manufacturer"].ToString().Contains("MICRORISC s.r.o.") || deviceId.StartsWith("USB\\VID_1DE6&PID_0002"))
+				if (Convert.ToString(queryObj["Manufacturer"]).Contains("MICRORISC s.r.o.") || deviceId.StartsWith("USB\\VID_1DE6&PID_0002"))
 				{
 					deviceType = CalletorDeviceInfo.CalletorDeviceType.Iqrf;
 				}

@@ -77,8 +77,13 @@ namespace AlmeVo.Devices
 				from c in splitLine.Skip<string>(2)
 				select Convert.ToByte(c, 16)).ToArray<byte>();
 			DateTime readTime = DateTime.ParseExact(splitLine[0], "HH:mm:ss.fff", null);
-			// Timestamps hold only the time of day, so a decrease means midnight passed. For
+			// Timestamps hold only the time of day, so after the first line each takes the date of
+			// the line before, whatever the clock says now, and a decrease means midnight passed. For
 			// example, 23:59:59.900 followed by 00:00:00.100 gives a 200 ms gap.
+			if (this._lastTime != DateTime.MinValue)
+			{
+				readTime = this._lastTime.Date.Add(readTime.TimeOfDay);
+			}
 			if (this._lastTime > readTime)
 			{
 				readTime = readTime.AddDays(1);

@@ -30,13 +30,13 @@ namespace AlmeVo.Devices
 			int i = 0;
 			for (int j = 0; j < data.Count; j++)
 			{
-				if (data[j] == this._dataHeader[i])
+				if (i < this._dataHeader.Count<byte>() && data[j] == this._dataHeader[i])
 				{
 					i++;
 				}
 				else
 				{
-					i = 0;
+					i = data[j] == this._dataHeader[0] ? 1 : 0;
 				}
 				// j is the last header byte, so the frame spans j-3 to j+28. With the header at
 				// 0..3, j is 3, 32 bytes are needed and 32 (j+29) are removed. Bytes before the

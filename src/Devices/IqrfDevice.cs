@@ -88,13 +88,13 @@ namespace AlmeVo.Devices
             int i = 0;
             for (int j = 0; j < data.Count; j++)
             {
-                if (data[j] == this._dataReceiveHeader[i])
+                if (i < this._dataReceiveHeader.Count<byte>() && data[j] == this._dataReceiveHeader[i])
                 {
                     i++;
                 }
                 else
                 {
-                    i = 0;
+                    i = data[j] == this._dataReceiveHeader[0] ? 1 : 0;
                 }
                 // j is the last header byte: data sits at j+1..j+32 and the CR at j+33. With the
                 // header at 0..4, 38 bytes (j+34) are removed. A header without the CR is passed

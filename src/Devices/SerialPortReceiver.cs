@@ -74,8 +74,9 @@ namespace AlmeVo.Devices
 
 		public override bool SendData(byte[] data)
 		{
-			// Returns false instead of throwing when the port is closed or the write fails.
-			if (!this._serialPort.IsOpen)
+			// Returns false instead of throwing when the port is closed or absent (before Start,
+			// after Stop) or the write fails.
+			if (this._serialPort == null || !this._serialPort.IsOpen)
 			{
 				return false;
 			}
@@ -150,9 +151,12 @@ namespace AlmeVo.Devices
 			}
 		}
 
+		/// <summary>
+		/// Runs on a SerialPort worker thread, where an exception would end the process. A line
+		/// error (framing, overrun, parity) only spoils bytes, and the frame search passes over them.
+		/// </summary>
 		private void serialPort_ErrorReceived(object sender, SerialErrorReceivedEventArgs e)
 		{
-			throw new Exception(e.EventType.ToString());
 		}
 	}
 }

@@ -76,9 +76,15 @@ namespace AlmeVo.Forms
 		{
 		}
 
+		/// <summary>
+		/// Runs on device threads, so the list is locked against SetDisplayDataMode's rebuild.
+		/// </summary>
 		private void AddItem(DebugItem item)
 		{
-			_logList.Add(item);
+			lock (_logList)
+			{
+				_logList.Add(item);
+			}
 			this.AddMessage(this.ConvertToText(item));
 		}
 
@@ -171,9 +177,12 @@ namespace AlmeVo.Forms
 			}
 			this.txtOutput.Hide();
 			this.txtOutput.Clear();
-			foreach (DebugItem _logList in this._logList)
+			lock (this._logList)
 			{
-				this.AddMessage(this.ConvertToText(_logList));
+				foreach (DebugItem _logList in this._logList)
+				{
+					this.AddMessage(this.ConvertToText(_logList));
+				}
 			}
 			this.txtOutput.SelectionStart = this.txtOutput.SelectionLength;
 			this.txtOutput.Show();

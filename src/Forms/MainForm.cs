@@ -334,7 +334,7 @@ namespace AlmeVo.Forms
         /// </summary>
         private void SetStatusMessage(string message)
         {
-            if (!IsHandleCreated && !IsDisposed)
+            if (!IsHandleCreated || IsDisposed)
                 return;
 
             var d = new SetStatusDelegate(msg =>
@@ -834,7 +834,7 @@ namespace AlmeVo.Forms
         /// </summary>
         private void LocalizeRe1()
         {
-            var suffix = "";
+            var suffix = "ZalKotel";
 
             switch (_model.System)
             {
@@ -1112,9 +1112,9 @@ namespace AlmeVo.Forms
         private void _controller_DataReceive()
         {
 
-            // Controller events can arrive before the handle exists; these guards skip work in
-            // that window.
-            if (!IsHandleCreated && !IsDisposed)
+            // Controller events can arrive before the handle exists or after the form is disposed;
+            // these guards skip work then.
+            if (!IsHandleCreated || IsDisposed)
                 return;
 
             UpdateControls();
@@ -1122,7 +1122,7 @@ namespace AlmeVo.Forms
 
         private void _controller_DataSend()
         {
-            if (!IsHandleCreated && !IsDisposed)
+            if (!IsHandleCreated || IsDisposed)
                 return;
 
             UpdateSavingStatus();
@@ -1130,7 +1130,7 @@ namespace AlmeVo.Forms
 
         private void _controller_Error(CalletorDeviceControllerErrorEventArgs e)
         {
-            if (!IsHandleCreated && !IsDisposed)
+            if (!IsHandleCreated || IsDisposed)
                 return;
 
             // The panels are refreshed before the status line shows the error text.
@@ -1244,6 +1244,7 @@ namespace AlmeVo.Forms
                 _controller.Model.SavingServiceDataCounter = 2;
                 UpdateSavingStatus();
             }
+            form.Dispose();
         }
 
         private void btnUser_Click(object sender, EventArgs e)
@@ -1259,6 +1260,7 @@ namespace AlmeVo.Forms
                 _controller.Model.SavingUserDataCounter = 2;
                 UpdateSavingStatus();
             }
+            form.Dispose();
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)

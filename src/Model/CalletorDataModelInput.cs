@@ -180,9 +180,10 @@ namespace AlmeVo.Model
             {
                 _tMIN = value;
                 OnPropertyChanged(p => p.TMIN);
-                // DOB_text chooses its branch by comparing TMIN with 15, so it must be refreshed
-                // when TMIN changes.
+                // DOB_text and DOBN_trans choose their branch by comparing TMIN with 15, so they
+                // must be refreshed when TMIN changes.
                 OnPropertyChanged(p => p.DOB_text);
+                OnPropertyChanged(p => p.DOBN_trans);
             }
         }
 
@@ -376,8 +377,9 @@ namespace AlmeVo.Model
                 OnPropertyChanged(p => p.P_PRM);
                 OnPropertyChanged(p => p.TM);
                 OnPropertyChanged(p => p.Reserved1);
-                // DOB_text depends on P_PRM, bit 5 of this byte.
+                // DOB_text and DOBN_trans depend on P_PRM, bit 5 of this byte.
                 OnPropertyChanged(p => p.DOB_text);
+                OnPropertyChanged(p => p.DOBN_trans);
             }
         }
 
@@ -699,7 +701,7 @@ namespace AlmeVo.Model
         {
             get
             {
-                if (PT) return "-";
+                if (!PT) return "-";
                 if (!Re3) return "-";
                 // The byte operands are promoted to int, so DOBN below DOB gives a negative diff
                 // instead of wrapping, and that case falls through to "-".

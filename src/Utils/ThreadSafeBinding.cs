@@ -24,15 +24,16 @@ namespace AlmeVo.Utils
             control = ctrl;
             dataSource = dtaSource;
             dataMember = dtaMember;
-            // Through this subscription the source holds a reference to the binding for as long as
-            // the source lives.
+            field = dataSource.GetType().GetProperty(dataMember);
+            if (field == null) throw new ArgumentException("Property " + dataMember + " does not exist.");
+
+            // Through this subscription the source holds a reference to the binding until the
+            // control is disposed, so a source that outlives the form no longer reaches it.
             if (dataSource is INotifyPropertyChanged src)
             {
                 src.PropertyChanged += source_PropertyChanged;
+                control.Disposed += (sender, e) => src.PropertyChanged -= source_PropertyChanged;
             }
-
-            field = dataSource.GetType().GetProperty(dataMember);
-            if (field == null) throw new ArgumentException("Property " + dataMember + " does not exist.");
 
             // "Data" must match the public property name below, or the binding fails.
             control.DataBindings.Add(propertyName, this, "Data");

@@ -28,6 +28,7 @@ namespace AlmeVo.Tests
                 Row("USB-to-Serial (COM6)", @"USB\VID_067B&PID_2303\5&1", "Vendor"),
                 Row("Communications Port (COM1)", @"ACPI\PNP0501\1", "(Standard port types)"),
                 Row("USB Serial Port (COM7)", @"FTDIBUS\VID_0403+PID_6001+A1\0000", "FTDI"),
+                Row("Communications Port (COM2)", @"ACPI\PNP0501\2", null),
                 Row("Printer Port (LPT1)", @"ACPI\PNP0400\1", "(Standard port types)"));
             DeviceManagment.UpdateAvailableCalletorDevices();
         }
@@ -40,7 +41,7 @@ namespace AlmeVo.Tests
         private static XElement Row(string name, string deviceId, string manufacturer)
         {
             return new XElement("Item", new XElement("Name", name), new XElement("ClassGuid", Ports),
-                new XElement("DeviceID", deviceId), new XElement("Description", name), new XElement("Manufacturer", manufacturer));
+                new XElement("DeviceID", deviceId), new XElement("Description", name), manufacturer == null ? null : new XElement("Manufacturer", manufacturer));
         }
 
         private void WriteTable(params XElement[] rows)
@@ -51,7 +52,7 @@ namespace AlmeVo.Tests
         [Fact]
         public void Ports_are_classified_and_get_their_device_class()
         {
-            Assert.Equal(new[] { "COM4 Iqrf", "COM5 Bluetooth", "COM6 Max232", "COM1 Physical", "COM7 Unknown" },
+            Assert.Equal(new[] { "COM4 Iqrf", "COM5 Bluetooth", "COM6 Max232", "COM1 Physical", "COM7 Unknown", "COM2 Physical" },
                 DeviceManagment.AvailableCalletorDevices.Select(p => p.SerialPort + " " + p.DeviceType));
             Assert.IsType<IqrfDevice>(CalletorDevice.TryCreateDevice("COM4"));
             Assert.IsType<BluetoothDevice>(CalletorDevice.TryCreateDevice("COM5"));

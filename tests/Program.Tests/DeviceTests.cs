@@ -27,6 +27,32 @@ namespace AlmeVo.Tests
                     line.Write(frame.Skip(10).ToArray());
                     Assert.True(PseudoTerminal.WaitFor(() => frames.Count == 1));
                     Assert.Equal(frame, frames[0]);
+                    device.Stop();
+                    Assert.False(device.SendData(frame));
+                }
+                finally
+                {
+                    device.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void An_iqrf_device_passes_over_a_header_without_its_CR_and_takes_the_next_frame()
+        {
+            using (var line = new PseudoTerminal())
+            {
+                var device = new IqrfDevice(null, line.Port);
+                var frames = new List<byte[]>();
+                device.CalletorDataReceive += e => frames.Add(e.Data);
+                device.Start();
+                try
+                {
+                    byte[] header = Encoding.ASCII.GetBytes("<DR :");
+                    byte[] frame = ControllerTests.Frame();
+                    line.Write(header.Concat(new byte[32]).Concat(new byte[] { 0 }).Concat(header).Concat(frame).Concat(new byte[] { 13 }).ToArray());
+                    Assert.True(PseudoTerminal.WaitFor(() => frames.Count == 1));
+                    Assert.Equal(frame, frames[0]);
                 }
                 finally
                 {

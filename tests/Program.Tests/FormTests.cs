@@ -75,6 +75,13 @@ namespace AlmeVo.Tests
                         Assert.True(PseudoTerminal.WaitFor(() => received == frames));
                         Assert.Equal("99", tks.Text);
                         Assert.Equal("30", form.Controls.Find("tbTMIN", true).Single().Text);
+                        // PRIZNAKY_03 bit 4 clear: the remaining time DOBN - DOB is shown.
+                        Assert.Equal("10", form.Controls.Find("tbDOB", true).Single().Text);
+
+                        // A closed window no longer stops the controller taking frames.
+                        form.Close();
+                        line.Write(next);
+                        Assert.True(PseudoTerminal.WaitFor(() => received == frames + 1));
                     }
                     finally
                     {
