@@ -95,50 +95,50 @@ namespace AlmeVo.Forms
 		/// </summary>
 		private string ConvertToText(DebugItem item)
 		{
-			string str = "";
+			string text = "";
 			byte[] data = item.Data;
-			for (int i = 0; i < (int)data.Length; i++)
+			for (int i = 0; i < data.Length; i++)
 			{
-				byte num = data[i];
+				byte value = data[i];
 				switch (this._displayDataMode)
 				{
 					case DebugForm.DisplayDataMode.Text:
 					{
-						str = string.Format("{0}{1}", str, (num >= 32 && num <= 126 ? CalletorDevice.Encoding.GetString(new byte[] { num }) : string.Format("[{0}]", num)));
+						text = string.Format("{0}{1}", text, (value >= 32 && value <= 126 ? CalletorDevice.Encoding.GetString(new byte[] { value }) : string.Format("[{0}]", value)));
 						continue;
 					}
 					case DebugForm.DisplayDataMode.Decimal:
 					{
-						str = string.Format("{0}{1} ", str, num);
+						text = string.Format("{0}{1} ", text, value);
 						continue;
 					}
 					case DebugForm.DisplayDataMode.HexaDecimal:
 					{
-						str = string.Format("{0}{1} ", str, string.Format("{0:X}", num).PadLeft(2, '0'));
+						text = string.Format("{0}{1} ", text, string.Format("{0:X}", value).PadLeft(2, '0'));
 						continue;
 					}
 					default:
 					{
-						str = "";
+						text = "";
 						continue;
 					}
 				}
 			}
-			char chr = ' ';
+			char prefix = ' ';
 			switch (item.DataType)
 			{
 				case DebugItem.DataTypeEnum.Received:
-					chr = '<';
+					prefix = '<';
 					break;
 				case DebugItem.DataTypeEnum.Sent:
-					chr = '>';
+					prefix = '>';
 					break;
 				case DebugItem.DataTypeEnum.Other:
 					break;
 				default:
 					break;
 			}
-			return string.Format("{0} {1} {2}", item.TimeStamp.ToString("HH:mm:ss.fff"), chr, str);
+			return string.Format("{0} {1} {2}", item.TimeStamp.ToString("HH:mm:ss.fff"), prefix, text);
 		}
 
 		/// <summary>
@@ -179,9 +179,9 @@ namespace AlmeVo.Forms
 			this.txtOutput.Clear();
 			lock (this._logList)
 			{
-				foreach (DebugItem _logList in this._logList)
+				foreach (DebugItem item in this._logList)
 				{
-					this.AddMessage(this.ConvertToText(_logList));
+					this.AddMessage(this.ConvertToText(item));
 				}
 			}
 			this.txtOutput.SelectionStart = this.txtOutput.SelectionLength;
