@@ -16,16 +16,16 @@ namespace AlmeVo.Utils
         private readonly object dataSource;
         //The property this binding reads its value from.
         private readonly string dataMember;
-        //Since we have to reflect property changes, we save the field we are reading from.
-        private readonly PropertyInfo field;
+        //Since we have to reflect property changes, we save the property we are reading from.
+        private readonly PropertyInfo property;
         private event PropertyChangedEventHandler notify;
-        public ThreadSafeBinding(Control ctrl, string propertyName, object dtaSource, string dtaMember)
+        public ThreadSafeBinding(Control ctrl, string propertyName, object source, string sourceMember)
         {
             control = ctrl;
-            dataSource = dtaSource;
-            dataMember = dtaMember;
-            field = dataSource.GetType().GetProperty(dataMember);
-            if (field == null) throw new ArgumentException("Property " + dataMember + " does not exist.");
+            dataSource = source;
+            dataMember = sourceMember;
+            property = dataSource.GetType().GetProperty(dataMember);
+            if (property == null) throw new ArgumentException("Property " + dataMember + " does not exist.");
 
             // Through this subscription the source holds a reference to the binding until the
             // control is disposed, so a source that outlives the form no longer reaches it.
@@ -60,7 +60,7 @@ namespace AlmeVo.Utils
         {
             get
             {
-                if (field != null) return field.GetValue(dataSource, null);
+                if (property != null) return property.GetValue(dataSource, null);
                 else return null;
             }
         }
