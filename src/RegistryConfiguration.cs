@@ -22,7 +22,7 @@ namespace AlmeVo
                     key.Close();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -37,7 +37,7 @@ namespace AlmeVo
                 key.SetValue(nameof(DefaultSerialPort), DefaultSerialPort, RegistryValueKind.String);
                 key.Close();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

@@ -69,9 +69,6 @@ namespace AlmeVo.Devices
 				string description = queryObj["Description"].ToString();
 				string deviceId = queryObj["DeviceID"].ToString();
 				CalletorDeviceInfo.CalletorDeviceType deviceType = CalletorDeviceInfo.CalletorDeviceType.Unknown;
-				PropertyData[] properties = (
-					from PropertyData p in queryObj.Properties
-					select p).ToArray<PropertyData>();
 				// The first matching rule wins, so the order of these checks decides the type.
 				// Anything unmatched stays Unknown. Ids starting with "ACPI" mark built-in ports.
 				if (Convert.ToString(queryObj["Manufacturer"]).Contains("MICRORISC s.r.o.") || deviceId.StartsWith("USB\\VID_1DE6&PID_0002"))
@@ -151,15 +148,14 @@ namespace AlmeVo.Devices
 				select p).ToArray<ManagementObject>();
 			XmlDocument xmlDoc = new XmlDocument();
 			XmlElement root = xmlDoc.CreateElement("Root");
-			ManagementObject[] managementObjectArray = managementObjects;
-			for (int i = 0; i < managementObjectArray.Length; i++)
+			for (int i = 0; i < managementObjects.Length; i++)
 			{
-				ManagementObject mo = managementObjectArray[i];
+				ManagementObject mo = managementObjects[i];
 				XmlElement item = xmlDoc.CreateElement("Item");
 				PropertyData[] propertyDataArray = (
 					from PropertyData p in mo.Properties
 					select p).ToArray<PropertyData>();
-				for (int j = 0; j < (int)propertyDataArray.Length; j++)
+				for (int j = 0; j < propertyDataArray.Length; j++)
 				{
 					PropertyData property = propertyDataArray[j];
 					XmlElement element = xmlDoc.CreateElement(property.Name);

@@ -43,9 +43,7 @@ namespace AlmeVo.Devices
 				// header are dropped as well.
 				if (i == this._dataHeader.Count<byte>() && data.Count > j + 28)
 				{
-					base.OnCalletorDataReceiveInt(
-						(from p in data.Skip<byte>(j - 3)
-						 select p).Take<byte>(32).ToArray<byte>());
+					base.OnCalletorDataReceiveInt(data.Skip<byte>(j - 3).Take<byte>(32).ToArray<byte>());
 					data.RemoveRange(0, j + 29);
 					break;
 				}

@@ -101,9 +101,7 @@ namespace AlmeVo.Devices
                 // over.
                 if (i == this._dataReceiveHeader.Count<byte>() && data.Count > j + 33 && data[j + 33] == 13)
                 {
-                    base.OnCalletorDataReceiveInt(
-                        (from p in data.Skip<byte>(j + 1)
-                         select p).Take<byte>(32).ToArray<byte>());
+                    base.OnCalletorDataReceiveInt(data.Skip<byte>(j + 1).Take<byte>(32).ToArray<byte>());
                     data.RemoveRange(0, j + 34);
                     break;
                 }

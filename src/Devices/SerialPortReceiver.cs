@@ -82,7 +82,7 @@ namespace AlmeVo.Devices
 			}
 			try
 			{
-				this._serialPort.Write(data, 0, (int)data.Length);
+				this._serialPort.Write(data, 0, data.Length);
 			}
 			catch (Exception)
 			{
@@ -133,14 +133,12 @@ namespace AlmeVo.Devices
 		/// </summary>
 		private void ReadAvailableData()
 		{
-			int j;
 			List<byte> data = new List<byte>();
 			try
 			{
 				while (this._serialPort.BytesToRead > 0)
 				{
-					j = this._serialPort.ReadByte();
-					data.Add((byte)j);
+					data.Add((byte)this._serialPort.ReadByte());
 				}
 				// Exceptions from reading or from any DataReceive handler are swallowed, and that
 				// chunk is lost.

@@ -281,8 +281,7 @@ namespace AlmeVo.Forms
 
         private Label CreateLabel(string name)
         {
-            var result = CommonUtils.CreateLabel(Name, name);
-            return result;
+            return CommonUtils.CreateLabel(Name, name);
         }
 
         /// <summary>

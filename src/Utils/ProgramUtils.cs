@@ -7,8 +7,7 @@ namespace AlmeVo.Utils
     {
         public static Process OpenFile(string fileName)
         {
-            var process = Process.Start(fileName);
-            return process;
+            return Process.Start(fileName);
         }
 
         /// <summary>
