@@ -160,14 +160,13 @@ namespace AlmeVo.Forms
 
         private Label CreateLabel(string name)
         {
-            Label label = CommonUtils.CreateLabel(this.Name, name);
-            return label;
+            return CommonUtils.CreateLabel(this.Name, name);
         }
 
         private void Localize(Label lbl, string key)
         {
-            string index = key == null ? lbl.Name : string.Format("{0}_{1}", lbl.Name, key);
-            Localization.LocalizeText(this.Name, index, lbl);
+            string textKey = key == null ? lbl.Name : string.Format("{0}_{1}", lbl.Name, key);
+            Localization.LocalizeText(this.Name, textKey, lbl);
         }
 
         private void LocalizeDOBN()

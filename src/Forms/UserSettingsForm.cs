@@ -26,7 +26,7 @@ namespace AlmeVo.Forms
         private IContainer components = null;
 
         public UserSettingsForm(CalletorDeviceController controller, 
-            string ntmin, string ntmax, string nkmax, string ntvc)
+            string ntminCaption, string ntmaxCaption, string nkmaxCaption, string ntvcCaption)
         {
             _controller = controller;
             
@@ -37,22 +37,22 @@ namespace AlmeVo.Forms
 
             Localization.LocalizeText(null, this);
 
-            this.lbNTMIN.Text = ntmin;
+            this.lbNTMIN.Text = ntminCaption;
             this.nudNTMIN.Minimum = model.TMIN_min;
             this.nudNTMIN.Maximum = model.TMIN_max;
             this.nudNTMIN.Value = output.NTMIN;
 
-            this.lbNTMAX.Text = ntmax;
+            this.lbNTMAX.Text = ntmaxCaption;
             this.nudNTMAX.Minimum = model.TMAX_min;
             this.nudNTMAX.Maximum = model.TMAX_max;
             this.nudNTMAX.Value = output.NTMAX;
 
-            this.lbNKMAX.Text = nkmax;
+            this.lbNKMAX.Text = nkmaxCaption;
             this.nudNKMAX.Minimum = model.KMAX_min;
             this.nudNKMAX.Maximum = model.KMAX_max;
             this.nudNKMAX.Value = output.NKMAX;
 
-            this.lbNTVC.Text = ntvc;
+            this.lbNTVC.Text = ntvcCaption;
             this.nudNTVC.Minimum = model.TVC_min;
             this.nudNTVC.Maximum = model.TVC_max;
             this.nudNTVC.Value = output.NTVC_trans;
